@@ -194,7 +194,7 @@ namespace VoiceLibraryTester
         {
             int ret = voiceCommandManager.HoldReconnet(LineID);
             if (ret == (int)VoiceLibrary.ReturnCode.NOT_IMPLEMENTED)
-                showNotImplemented("Hold");
+                showNotImplemented("UnHold");
         }
         public void Transfer(string phone)
         {

@@ -186,7 +186,7 @@ namespace VoiceLibraryTester.Tests
             idle.ConferenceCancel();
             idle.ConferenceBlind("200");
             idle.Answer();
-            Assert.Equal(new[] { "Hold:Incoming:", "Disconnect:IDLE:", "SendDTMF:IDLE:", "Hold:IDLE:",
+            Assert.Equal(new[] { "Hold:Incoming:", "Disconnect:IDLE:", "SendDTMF:IDLE:", "UnHold:IDLE:",
                 "Transfer Init:IDLE:", "TransferComplete:IDLE:", "Transfer Cancel:IDLE:", "TransferBlind:IDLE:",
                 "Conference:IDLE:", "ConferenceComplete:IDLE:", "ConferenceCancel:IDLE:", "ConferenceBlind:IDLE:",
                 "Answer Failed:" + Refused + ":IDLE:" }, reports);
